@@ -14,6 +14,8 @@ public class ManagerLogo : MonoBehaviour {
     int state = 0;
 
     public void Start () {
+        // The billing tool lives for the whole run: its start is the program's start.
+        ChinaMobileTool.Init();
         
         Screen.SetResolution(800, 480, true);
         //loading corn

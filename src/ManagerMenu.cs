@@ -107,6 +107,20 @@ public class ManagerMenu : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Polls the current screen and switches when it asks for another one, as the lobby does.
+    /// </summary>
+    public virtual void Update()
+    {
+        int index = this.SelectUI[(int)this.State].CheckButton();
+        if (!SelectUI[(int)State].Check_State(index))
+        {
+            this.SelectUI[(int)this.State].CheckOut();
+            this.State = (EM_MenuState)index;
+            this.SelectUI[(int)this.State].CheckIn();
+        }
+    }
+
     public virtual void OnApplicationPause(bool pause)
     {
         if (!pause)

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A stage table: the rows of Data/EFFECTINFO, their fields as the file's header line names them.
+/// </summary>
+public class EFFECTINFO
+{
+	public static List<string[]> list = new List<string[]>();
+
+	public static void Read()
+	{
+		list = TableReader.Read("Data/EFFECTINFO");
+	}
+}

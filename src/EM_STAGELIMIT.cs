@@ -1,0 +1,5 @@
+public enum EM_STAGELIMIT
+{
+	no_item,
+	no_run
+}

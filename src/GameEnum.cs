@@ -1,0 +1,4 @@
+// ManagerLogo has `using GameEnum;`; nothing in it is used.
+namespace GameEnum
+{
+}
