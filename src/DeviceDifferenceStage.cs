@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 
-// Text layout of the stage: slot 0 the pause countdown digit, 1 kills, 2 gold; 3..29 spare.
+// Text layout of the stage: slot 0 the pause countdown digit, 1 kills, 2 gold, 3 and 4 the
+// result's kills and gold; 5..29 spare.
 [Serializable]
 public class DeviceDifferenceStage : BaseDeviceDifference
 {
@@ -15,6 +16,7 @@ public class DeviceDifferenceStage : BaseDeviceDifference
 		fontinfo_text[2].color = new Color(0.93f, 0.89f, 0.16f);
 		// the digit slides from the right edge to the centre (GUIMoveLine), centred on its point
 		anchor_text[0] = TextAnchor.MiddleCenter;
+		anchor_text[3] = anchor_text[4] = TextAnchor.MiddleCenter;
 
 		switch (MyDevice.Type)
 		{
@@ -26,6 +28,9 @@ public class DeviceDifferenceStage : BaseDeviceDifference
 			pos_text[2] = new Vector2(60, 46);
 			fontinfo_text[1].size = 24;
 			fontinfo_text[2].size = 24;
+			// the result's kills and gold (GameResult), on the result panel
+			pos_text[3] = new Vector2(400, 170);
+			pos_text[4] = new Vector2(400, 230);
 			break;
 		}
 	}

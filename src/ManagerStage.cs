@@ -395,6 +395,8 @@ public class ManagerStage : MonoBehaviour {
 					RenderSettings.ambientLight = Color.gray;
 					mgrinfo_ui.list_sprite[33].SetVisible(true);
 					mgrinfo_ui.list_sprite[31].SetVisible(true);
+					mgrinfo_ui.list_sprite[32].SetVisible(true);
+					buttonTouch.Switch(6,true);
 					if(tmpData.goldRate != 2) {
 						
                         mgrinfo_ui.list_sprite[57].SetVisible(false);
@@ -1050,6 +1052,7 @@ public class ManagerStage : MonoBehaviour {
 			ManagerText.self.SetText(2,""+tmpData.gold);
 			
 			buttonTouch.Switch(7,false);
+			buttonTouch.Switch(14,false);
 			mgrinfo_ui.list_sprite[57].SetVisible(false);
 			
 		}

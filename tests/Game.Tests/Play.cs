@@ -20,6 +20,7 @@ public static class Play
 		ConfigActiveCode.SetCode("");
 		SoundManager.vol_music = SoundManager.vol_sound = 1;
 		ButtonTouch.lockTouch = false;
+		MISSIONINFO.choose_mission = null;
 		Log = new StringWriter();
 		Host.Out = Log;
 		Console.SetOut(Log);
