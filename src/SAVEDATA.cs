@@ -163,16 +163,7 @@ public class SAVEDATA
 	/// </summary>
 	public virtual void UnLockRole(int roleId, int count)
 	{
-		OWNITEM role = list_role.Find(r => r.id == roleId);
-		if (role == null)
-		{
-			role = new OWNITEM(roleId, 0);
-			list_role.Add(role);
-		}
-		if (count < 0 || role.count < 0)
-			role.count = -1;
-		else
-			role.count += count;
+		Grant(list_role, roleId, count);
 		if (GetRoleStarPlus(roleId) == null)
 		{
 			C_ROLESTARPLUS star = new C_ROLESTARPLUS();
@@ -236,17 +227,20 @@ public class SAVEDATA
 	/// </summary>
 	public virtual void BuyItem(int itemId, int count, int price)
 	{
-		OWNITEM item = GetOwnItem(itemId);
-		if (item == null)
-		{
-			item = new OWNITEM(itemId, 0);
-			list_item.Add(item);
-		}
-		if (count < 0 || item.count < 0)
-			item.count = -1;
-		else
-			item.count += count;
+		Grant(list_item, itemId, count);
 		Show_me_gold(-price);
+	}
+
+	// Adds count to the entry of id (made when missing); -1 on either side owns it for good.
+	private static void Grant(List<OWNITEM> list, int id, int count)
+	{
+		OWNITEM own = list.Find(o => o.id == id);
+		if (own == null)
+		{
+			own = new OWNITEM(id, 0);
+			list.Add(own);
+		}
+		own.count = (count < 0 || own.count < 0) ? -1 : own.count + count;
 	}
 
 	/// <summary>

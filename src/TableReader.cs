@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Shared reader of the plain text tables under Resources: one row a line; blank lines and lines
@@ -10,17 +9,7 @@ public class TableReader
 {
 	public static List<string> Lines(string path)
 	{
-		List<string> lines = new List<string>();
-		TextAsset asset = Resources.Load(path, typeof(TextAsset)) as TextAsset;
-		if (asset == null)
-			return lines;
-		foreach (string raw in asset.text.Split('\n'))
-		{
-			string line = raw.TrimEnd('\r');
-			if (line.Trim().Length > 0 && !line.StartsWith("#"))
-				lines.Add(line);
-		}
-		return lines;
+		return new List<string>(ReadFile.ReadLines(path) ?? new string[0]);
 	}
 
 	/// <summary>
@@ -28,10 +17,7 @@ public class TableReader
 	/// </summary>
 	public static List<string[]> Read(string path)
 	{
-		List<string[]> rows = new List<string[]>();
-		foreach (string line in Lines(path))
-			rows.Add(line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
-		return rows;
+		return Lines(path).ConvertAll(ReadFile.Fields);
 	}
 
 	/// <summary>
