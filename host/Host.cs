@@ -139,7 +139,10 @@ public static class Host
 					Vector2 c = iPhoneConver.ConverScreenPos(s.GetPos());
 					Vector2 k = s.GetScale();
 					Color col = s.GetColor();
-					Out.WriteLine("sprite " + info.name + " " + i + " at " + N(c.x) + "," + N(c.y) + " size " + N(s.GetWidth() * k.x) + "x" + N(s.GetHeight() * k.y)
+					float w = s.GetWidth() * k.x, h = s.GetHeight() * k.y;
+					// Off the screen, as the carousel's far icons are: nothing is shown.
+					if (c.x + w / 2 < 0 || c.x - w / 2 > UnityEngine.Screen.width || c.y + h / 2 < 0 || c.y - h / 2 > UnityEngine.Screen.height) continue;
+					Out.WriteLine("sprite " + info.name + " " + i + " at " + N(c.x) + "," + N(c.y) + " size " + N(w) + "x" + N(h)
 						+ (k.x != 1 || k.y != 1 ? " scale " + N(k.x) : "") + (col != Color.white ? " color " + N(col.r) + "," + N(col.g) + "," + N(col.b) + "," + N(col.a) : ""));
 				}
 		if (ManagerText.self != null)
