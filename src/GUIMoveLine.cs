@@ -1,12 +1,12 @@
 using System;
 using UnityEngine;
 
-// A straight slide from -> to over `time` seconds of real time (runs while timeScale is 0),
-// stepped by GUITextAI; the end call gets the end point and the key (0).
+// A straight slide from -> to at `speed` lines a second of real time (2: half a second a slide;
+// runs while timeScale is 0), stepped by GUITextAI; the end call gets the end point and the key (0).
 [Serializable]
 public class GUIMoveLine
 {
-	public float time;
+	public float speed;
 	public Vector2 from;
 	public Vector2 to;
 	public bool enabled;
@@ -14,9 +14,9 @@ public class GUIMoveLine
 	public int key;
 	private Action<Vector2, int> endCall;
 
-	public virtual void Init(float time, Vector2 from, Vector2 to)
+	public virtual void Init(float speed, Vector2 from, Vector2 to)
 	{
-		this.time = time;
+		this.speed = speed;
 		this.from = from;
 		this.to = to;
 		now = 0;
@@ -42,7 +42,7 @@ public class GUIMoveLine
 	public virtual Vector2 Run(float dt)
 	{
 		now += dt;
-		float k = time > 0 ? Math.Min(1f, now / time) : 1f;
+		float k = Math.Min(1f, now * speed);
 		Vector2 pos = new Vector2(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k);
 		if (k >= 1f)
 		{

@@ -46,10 +46,11 @@ public class StageTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(5, SAVEDATA.data.kill);
 		Assert.Equal(10, SAVEDATA.data.gold);
-		Assert.Contains("text 0 \"3\"", Play.Do("touch 400 370", "up", "wait 1", "screen"));
-		Assert.Contains("text 0 \"2\"", Play.Do("wait 2", "screen"));
-		Assert.Contains("text 0 \"1\"", Play.Do("wait 2", "screen"));
-		Play.Do("wait 3");
+		Assert.Contains("text 0 \"3\"", Play.Do("touch 400 370", "up", "screen"));
+		Assert.Contains("text 0 \"2\"", Play.Do("wait 0.5", "screen"));
+		Assert.Contains("text 0 \"1\"", Play.Do("wait 0.5", "screen"));
+		Assert.Equal(EM_STAGESTATE.pausecd, Stage.state);
+		Play.Do("wait 2");
 		Assert.Equal(EM_STAGESTATE.play, Stage.state);
 		Assert.Equal(1, Time.timeScale);
 		string result = Play.Do("call ManagerStage.GameOver", "wait 1", "screen");
@@ -127,7 +128,7 @@ public class StageTests
 	public void Each_save_adds_only_what_came_since_the_last_one()
 	{
 		ToPlay();
-		Play.Do("call ManagerStage.Set_Kill 5", "call ManagerStage.Set_Gold 10", "touch 755 445", "up", "touch 400 370", "up", "wait 8");
+		Play.Do("call ManagerStage.Set_Kill 5", "call ManagerStage.Set_Gold 10", "touch 755 445", "up", "touch 400 370", "up", "wait 5");
 		Play.Do("call ManagerStage.Set_Kill 3", "call ManagerStage.Set_Gold 4");
 		Assert.Contains("[billing] bd_pause", Play.Do("pause", "resume"));
 		Assert.Equal(EM_STAGESTATE.pause, Stage.state);
@@ -150,7 +151,7 @@ public class StageTests
 		Play.Do("touch 755 445", "up");
 		Assert.Equal(2, SAVEDATA.data.list_item.Find(x => x.id == 1005).count);
 		// the button opens again as the gameplay's item cooldown would open it
-		Play.Do("touch 400 370", "up", "wait 8", "call ManagerStage.ItemButton_Open");
+		Play.Do("touch 400 370", "up", "wait 5", "call ManagerStage.ItemButton_Open");
 		Assert.Contains("PlayerAI use item, left 1", Play.Do("touch 680 50", "up", "touch 755 445", "up"));
 		Assert.Equal(1, SAVEDATA.data.list_item.Find(x => x.id == 1005).count);
 		Assert.Equal(1, SAVEDATA.data.equip_item[2].count);
@@ -178,7 +179,7 @@ public class StageTests
 		Assert.Contains("text 2 \"20\"", paid);
 		Assert.Equal(2, Stage.tmpData.goldRate);
 		Assert.Equal(20, SAVEDATA.data.gold);
-		string again = Play.Do("touch 400 370", "up", "wait 8", "touch 560 445", "up", "screen");
+		string again = Play.Do("touch 400 370", "up", "wait 5", "touch 560 445", "up", "screen");
 		Assert.Equal(EM_STAGESTATE.play, Stage.state);
 		Assert.DoesNotContain("sprite ui_stage 59 ", again);
 		Assert.DoesNotContain("sprite ChinaMobile", again);
