@@ -3,7 +3,8 @@ using System;
 /// <summary>
 /// The result panel. Update shows it once after Init: every ui_result sprite, the lobby and retry
 /// buttons (gameplay sprites 35, 36), the stage's kills and gold (text slots 3, 4), and switches on
-/// result buttons 8, 9 and 15.
+/// result buttons 8, 9 and 15. It also settles the stage's kills and gold into the save, once,
+/// through StageTmpData.Save_Kill_Gold, so a stage that ends here without a pause keeps them.
 /// </summary>
 [Serializable]
 public class GameResult
@@ -23,6 +24,7 @@ public class GameResult
 			return;
 		bShow = true;
 		ManagerStage stage = ManagerStage.self;
+		stage.tmpData.Save_Kill_Gold();
 		for (int i = 0; i < stage.mgrinfo_result.list_sprite.Count; i++)
 			stage.mgrinfo_result.list_sprite[i].SetVisible(true);
 		stage.mgrinfo_ui.list_sprite[35].SetVisible(true);

@@ -53,13 +53,18 @@ public class StageTests
 		Play.Do("wait 2");
 		Assert.Equal(EM_STAGESTATE.play, Stage.state);
 		Assert.Equal(1, Time.timeScale);
-		string result = Play.Do("call ManagerStage.GameOver", "wait 1", "screen");
+		string result = Play.Do("call ManagerStage.Set_Kill 7", "call ManagerStage.Set_Gold 3", "call ManagerStage.GameOver", "wait 1", "screen");
 		Assert.Contains("sprite ui_result 0 ", result);
-		Assert.Contains("text 3 \"5\"", result);
-		Assert.Contains("text 4 \"10\"", result);
-		Assert.Contains("scene Scene_Lobby", Play.Do("touch 330 130", "up", "wait 1", "screen"));
+		Assert.Contains("text 3 \"12\"", result);
+		Assert.Contains("text 4 \"13\"", result);
+		string lobby = Play.Do("touch 330 130", "up", "wait 1", "screen");
+		Assert.Contains("scene Scene_Lobby", lobby);
+		Assert.Contains("text 0 \"12\"", lobby);
+		Assert.Contains("text 1 \"13\"", lobby);
 		Play.Start(Play.Prefs);
 		Assert.Equal(1, SAVEDATA.data.autofire);
+		Assert.Equal(12, SAVEDATA.data.kill);
+		Assert.Equal(13, SAVEDATA.data.gold);
 	}
 
 	[Fact]
