@@ -21,7 +21,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		// Live scene objects (children included, prefabs not), in creation order.
-		public static IReadOnlyList<GameObject> AllObjects => objects.ToArray();
 
 		// Immediately: destroys every object not kept by DontDestroyOnLoad, then builds the scene.
 		public static void LoadScene(string name)

@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		// A key is down for the one frame it was pressed in.
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 	}
 
 	public struct Touch

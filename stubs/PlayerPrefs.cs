@@ -77,18 +77,6 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) => Map.ContainsKey(key);
 
-		public static void DeleteKey(string key)
-		{
-			Map.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Map.Clear();
-			Save();
-		}
-
 		public static void Save()
 		{
 			var m = Map;

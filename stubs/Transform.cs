@@ -38,10 +38,6 @@ namespace UnityEngine
 			set => localPosition = up == null ? value : value - up.position;
 		}
 
-		public int childCount => children.Count;
-
-		public Transform GetChild(int index) => children[index];
-
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 	}
 }

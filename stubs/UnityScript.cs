@@ -16,19 +16,8 @@ namespace UnityScript.Lang
 		}
 
 		public int length => items.Count;
-		public int Count => items.Count;
 
 		public void Add(object value) => items.Add(value);
-
-		public int Push(object value)
-		{
-			items.Add(value);
-			return items.Count;
-		}
-
-		public void Clear() => items.Clear();
-
-		public void RemoveAt(int index) => items.RemoveAt(index);
 
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
@@ -37,7 +26,6 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(float value) => (int)value;	// toward zero
 		public static int parseInt(string value) => int.Parse(value, CultureInfo.InvariantCulture);
-		public static float parseFloat(string value) => float.Parse(value, CultureInfo.InvariantCulture);
 	}
 }
 
