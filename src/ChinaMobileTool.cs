@@ -274,7 +274,10 @@ public class ChinaMobileTool : MonoBehaviour
 
 		GoogleAnalytics.TrackEvent("ChinaFantashooting", "purchase point", commodity, 1);
 
-		return MMEgamePlugin.Pay(payName, true, true, OnPayFinish);
+		if (MMEgamePlugin.Pay(payName, true, true, OnPayFinish)) return true;
+		// A refused payment sends no callback, so isDirect is cleared here.
+		isDirect = false;
+		return false;
 	}
 
 	/// <summary>

@@ -123,7 +123,7 @@ public class GUIGroupMove
     if ( test >= list_sprite.Count - 1 && dis_x < 0 )
     {
       if ( now_idx == list_sprite.Count - 1 ) {dis_x = 0; test = now_idx;}
-      else if ( test >= list_sprite.Count ) {test = list_sprite.Count - 1; dis_x = -blank * (list_sprite.Count - 1 - now_idx);}
+      else if ( test >= list_sprite.Count - 1 ) {test = list_sprite.Count - 1; dis_x = -blank * (list_sprite.Count - 1 - now_idx);}
     }
     for ( int i = 0; i < list_sprite.Count; i ++)
     {

@@ -44,7 +44,8 @@ public class ManagerLevel : MonoBehaviour
 		// Turning off every group's collider keeps a second group from triggering after the first
 		// one has set the level.
 		for (int i = 0; i < level_ai.Length; i++)
-			level_ai[i].collider.enabled = false;
+			if (level_ai[i] != null)
+				level_ai[i].collider.enabled = false;
 	}
 
 	public virtual void FadeOut()

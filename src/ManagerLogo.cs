@@ -106,8 +106,7 @@ public class ManagerLogo : MonoBehaviour {
         if(mytimeDelay.CheckEnd(false) == MyTimeState.End) {
             mytimeDelay.Start();
             if(index < list.Count-1) {
-                if(index > 0)
-                    list[index].SetVisible(false);
+                list[index].SetVisible(false);
                 index++;
                 list[index].SetVisible(true);
                 return true;
@@ -116,6 +115,8 @@ public class ManagerLogo : MonoBehaviour {
                 return false;
         }
         else {
+            // The current frame shows while the timer runs, so the first one fills the start delay.
+            list[index].SetVisible(true);
             return true;
         }
     }

@@ -148,6 +148,7 @@ public class MenuCredit:BaseUIClass
 			if (button_id == (int)EM_MenuCredit.BACK)
 			{
 				list_sprite_menu00[5].SetSize(1,1);	
+				state=EM_MenuState.begin;
 			}
 		}
 		else if (buttonTouch.touchState==TOUCHSTATE.anotherup)

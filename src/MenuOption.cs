@@ -114,6 +114,7 @@ public class MenuOption:BaseUIClass
 			if (button_id == (int)EM_MenuOption.EM_BACK)
 			{
 				list_sprite[5].SetSize(1,1);	
+				state=EM_MenuState.begin;
 			}
 			else if (button_id == (int)EM_MenuOption.EM_BAR02_CONTROL){
 				SoundPlay.Self.PlaySound("button");
