@@ -1,4 +1,4 @@
-// Jobs 7 to 9: the beginner gift, the gift packs and the billing panel (ChinaMobileTool).
+// The beginner gift, the gift packs and the billing panel (ChinaMobileTool).
 using System.Linq;
 using UnityEngine;
 using Xunit;

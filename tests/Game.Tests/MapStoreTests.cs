@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 (map select, unlock and go) and 13 (store), and the rules they go through.
+// Map select, unlock and go, and the store, and the rules they go through.
 public class MapStoreTests
 {
 	// The hero screen's stage button, then the map carousel dragged one map on `maps` times.

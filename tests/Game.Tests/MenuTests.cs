@@ -1,4 +1,4 @@
-// Issue 3: the main menu's help, quit, options and gift code (jobs 2 to 5), and the rules they
+// The main menu's help, quit, options and gift code, and the rules they
 // rest on (ConfigActiveCode.CheckCode, the menu's switching between begin and help).
 using System.IO;
 using System.Reflection;

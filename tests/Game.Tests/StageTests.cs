@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 14: the stage, reached from the map screen's go (map 101001, mission type 0).
+// The stage, reached from the map screen's go (map 101001, mission type 0).
 public class StageTests
 {
 	static ManagerStage Stage => ManagerStage.self;
