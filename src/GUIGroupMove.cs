@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using BooScript = UnityScript.Lang.UnityBuiltins;
 
 
 [Serializable]
@@ -106,7 +105,7 @@ public class GUIGroupMove
   {
     // Previews the index under the drag by truncating dis_x/blank. Dragging right lowers the
     // index.
-    int test = now_idx - BooScript.parseInt(dis_x/blank);
+    int test = now_idx - UnityScript.Lang.UnityBuiltins.parseInt(dis_x/blank);
     if ( test <= 0 && dis_x > 0 )
         
     {

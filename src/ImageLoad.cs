@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BooJs = UnityScript.Lang;
 
 [Serializable]
 public class ImageLoad : MonoBehaviour
@@ -72,12 +71,12 @@ public class ImageLoad : MonoBehaviour
     return tex;
   }
   //-- [取得atlas貼圖檔切割座標]
-  public virtual void Read_tex(string name, BooJs.Array info_tex)
+  public virtual void Read_tex(string name, UnityScript.Lang.Array info_tex)
   {
     ReadFile.ReadTexFile(MyDevice.DevicePath + "TexFile/" + name, info_tex);
     
   }
-  public virtual void Read_plist(string name, BooJs.Array info_plist)
+  public virtual void Read_plist(string name, UnityScript.Lang.Array info_plist)
   {
     // Looks in the common folder first and falls back to the localised folder when that lookup
     // returns -1.
@@ -119,7 +118,7 @@ public class ImageLoad : MonoBehaviour
     Resources.UnloadUnusedAssets();
   }
   //-- [讀取一群atlas貼圖，並同時產生GUIMgr物件貼圖]
-  public virtual GUIMgrInfo Create_SpriteList(string name, BooJs.Array list_info_tex, BooJs.Array list_info_plist, GUIManager.Layers layer, Material mat)
+  public virtual GUIMgrInfo Create_SpriteList(string name, UnityScript.Lang.Array list_info_tex, UnityScript.Lang.Array list_info_plist, GUIManager.Layers layer, Material mat)
   { 
     GUIMgrInfo guimgrinfo = Create_Mgrinfo(name, layer, mat);
 
@@ -156,7 +155,7 @@ public class ImageLoad : MonoBehaviour
     return guimgrinfo;
   }
     
-  public virtual GM2GUITouchAI Create_SpriteDyn(GUIQuadMgr guimgr, TEXFILESTRUCT info_tex, BooJs.Array list_info_plist)
+  public virtual GM2GUITouchAI Create_SpriteDyn(GUIQuadMgr guimgr, TEXFILESTRUCT info_tex, UnityScript.Lang.Array list_info_plist)
   { 
     GM2GUITouchAI list = Utility.CreateSpriteDynamic(guimgr.gameObject, SpriteObj, list_info_plist, info_tex, 2)
              .AddComponent(typeof(GM2GUITouchAI)) as GM2GUITouchAI;
