@@ -26,7 +26,7 @@ public class BaseUIClass
 	public virtual void Set_Touch(int count, string name)
 	{
 		before_rect = new Rect[count];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/" + name, before_rect);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/" + name, before_rect);
 		Rect[] rects = (Rect[])before_rect.Clone();
 		iPhoneConver.CGM2RectArray(rects);
 		buttonTouch.touchRect = MyTouchRect.ConverRect(rects);

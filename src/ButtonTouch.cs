@@ -21,7 +21,7 @@ public class ButtonTouch
 	public Vector2 touchDis;
 	private Vector2 downPos;
 	private bool bDown;
-	private MulitTouchInfo[] multi = new MulitTouchInfo[] { new MulitTouchInfo(), new MulitTouchInfo(), new MulitTouchInfo(), new MulitTouchInfo(), new MulitTouchInfo() };
+	private MultiTouchInfo[] multi = new MultiTouchInfo[] { new MultiTouchInfo(), new MultiTouchInfo(), new MultiTouchInfo(), new MultiTouchInfo(), new MultiTouchInfo() };
 
 	/// <summary>
 	/// down: the press (touchIndex = first switched-on rect hit, or -1); move: the finger moved;
@@ -119,7 +119,7 @@ public class ButtonTouch
 			ReleaseMultiTouch();
 			return;
 		}
-		foreach (MulitTouchInfo s in multi)
+		foreach (MultiTouchInfo s in multi)
 		{
 			if (s.state == TOUCHSTATE.sameup || s.state == TOUCHSTATE.anotherup)
 				s.buse = false;
@@ -129,8 +129,8 @@ public class ButtonTouch
 		{
 			Touch t = Input.GetTouch(n);
 			bool began = t.phase == TouchPhase.Began;
-			MulitTouchInfo info = null;
-			foreach (MulitTouchInfo s in multi)
+			MultiTouchInfo info = null;
+			foreach (MultiTouchInfo s in multi)
 				if (began ? !s.buse : (s.buse && s.fingerId == t.fingerId))
 				{
 					info = s;
@@ -159,14 +159,14 @@ public class ButtonTouch
 	/// <summary>
 	/// Slot i, null past the last one.
 	/// </summary>
-	public virtual MulitTouchInfo Get_MultiTouch(int i)
+	public virtual MultiTouchInfo Get_MultiTouch(int i)
 	{
 		return i < multi.Length ? multi[i] : null;
 	}
 
 	public virtual void ReleaseMultiTouch()
 	{
-		foreach (MulitTouchInfo s in multi)
+		foreach (MultiTouchInfo s in multi)
 		{
 			s.buse = false;
 			s.state = TOUCHSTATE.none;

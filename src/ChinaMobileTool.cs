@@ -223,7 +223,7 @@ public class ChinaMobileTool : MonoBehaviour
 			sprite = info_tex.list_sprite[info_tex.list_sprite.Count - 1];
 			before_rect = new Rect[3];
 			//載入觸碰區
-			ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/billing", before_rect);
+			ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/billing", before_rect);
 			// Conversion happens on a copy, so before_rect keeps the values as read from the file.
 			Rect[] CGM2Rect = (Rect[])before_rect.Clone();
 			iPhoneConver.CGM2RectArray(CGM2Rect);

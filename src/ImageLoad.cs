@@ -126,7 +126,7 @@ public class ImageLoad : MonoBehaviour
     int parentIdx = 0;
     for (int i = 0; i < list_info_tex.length ; i++)
     { 
-      list.Add(Utility.CreateSrpite(guimgrinfo.guimgr.gameObject, SpriteObj, list_info_plist, list_info_tex, i, (list_info_tex[i] as TEXFILESTRUCT).bShowBegain, 2)
+      list.Add(Utility.CreateSprite(guimgrinfo.guimgr.gameObject, SpriteObj, list_info_plist, list_info_tex, i, (list_info_tex[i] as TEXFILESTRUCT).bShowBegin, 2)
              .AddComponent(typeof(GM2GUITouchAI)) as GM2GUITouchAI);
       list[i].Init();
       
@@ -146,7 +146,7 @@ public class ImageLoad : MonoBehaviour
     
     List<GM2GUITouchAI> list = new List<GM2GUITouchAI>();
 
-     list.Add(Utility.CreateSrpite(guimgrinfo.guimgr.gameObject, SpriteObj, rect, visible, 2)
+     list.Add(Utility.CreateSprite(guimgrinfo.guimgr.gameObject, SpriteObj, rect, visible, 2)
              .AddComponent(typeof(GM2GUITouchAI)) as GM2GUITouchAI);
       list[list.Count-1].Init();
     

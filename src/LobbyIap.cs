@@ -88,8 +88,8 @@ public class LobbyIap : BaseUIClass
 	private int[] mmIaps = new int[]{ 1000 , 2000 , 5000 , 60 , 120 } ;
 	
 	// 物件
-	private GameObject ShopItem;
-	private GameObject Select_Itme;
+	private GameObject UIRoot;
+	private GameObject SelectedItem;
 	
 	// 初始化
 	public override void Init( MyTouchRect[] touchRect , Array[] list_info_tex , Array[] list_info_plist )
@@ -142,9 +142,9 @@ public class LobbyIap : BaseUIClass
 		base.CheckIn();
 		
 		// 物件UIRoot
-		ShopItem = GameObject.Find("UI Root");
-		ShopItem.SendMessage("WindowCtr");
-		ShopItem.SendMessage ("Init");
+		UIRoot = GameObject.Find("UI Root");
+		UIRoot.SendMessage("WindowCtr");
+		UIRoot.SendMessage ("Init");
 
 		// 文字
 		for( int i = (int)LobbyIap.EM_TEXT.kill ; i < (int)LobbyIap.EM_TEXT.max ; ++i )
@@ -196,7 +196,7 @@ public class LobbyIap : BaseUIClass
 	public override void CheckOut()
 	{
 		// 物件UIRoot;
-		ShopItem.SendMessage("WindowCtr");
+		UIRoot.SendMessage("WindowCtr");
 
 		// 精靈退出
 		mgrinfo_ui.Hide();
@@ -314,7 +314,7 @@ public class LobbyIap : BaseUIClass
 	public virtual void nowSelectItem(GameObject Item)
 	{
 		Debug.Log (Item);
-		Select_Itme = Item;
+		SelectedItem = Item;
 	}
 
 	// 購買成功callback
@@ -379,9 +379,7 @@ public class LobbyIap : BaseUIClass
 		SAVEDATA.data.Show_me_Iapgold( chargeFC );
 		GameSaveLoad.SaveGold();
 		
-		GameObject Root = null;
-
-		Root = GameObject.Find("UI Root");
+		GameObject Root = GameObject.Find("UI Root");
 
 		if(Application.loadedLevelName != "Scene_Stage")
 		{

@@ -68,7 +68,7 @@ public class ManagerMenu : MonoBehaviour
         // The menu touch file is read into 14 rects, which bounds the button indices MenuBegin can
         // receive to 0 to 13.
         Rect[] rects = new Rect[14];
-        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath+"TexFile/menu", rects);
+        ReadFile.ReadTouchInfoFile(MyDevice.DevicePath+"TexFile/menu", rects);
         rects = iPhoneConver.CGM2RectArray(rects);
         MyTouchRect[] touchRect = MyTouchRect.ConverRect(rects);
         // SelectUI slots are indexed by EM_MenuState; only the begin screen is checked in here.

@@ -121,7 +121,7 @@ public class ManagerStage : MonoBehaviour {
 	public virtual	 void		Init_Touch(){
 		//Load Touch Area
 		Rect[] touchrect_info = new Rect[16];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath+"TexFile/gameplay",touchrect_info);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath+"TexFile/gameplay",touchrect_info);
 		iPhoneConver.CGM2RectArray(touchrect_info);
 
 		//Touch Manager
@@ -476,7 +476,7 @@ public class ManagerStage : MonoBehaviour {
 		//Up
 		
 			buttonTouch.MultiCheck();
-			MulitTouchInfo touchinfo = null;
+			MultiTouchInfo touchinfo = null;
 			int i = 0;
 		
 			touchinfo = buttonTouch.Get_MultiTouch(i);
@@ -596,7 +596,7 @@ public class ManagerStage : MonoBehaviour {
 		//Up
 			
 			buttonTouch.MultiCheck();
-			MulitTouchInfo touchinfo = null;
+			MultiTouchInfo touchinfo = null;
 			int i = 0;
 			
 			touchinfo = buttonTouch.Get_MultiTouch(i);
@@ -687,7 +687,7 @@ public class ManagerStage : MonoBehaviour {
 		
 		//Up
 			buttonTouch.MultiCheck();
-			MulitTouchInfo touchinfo = null;
+			MultiTouchInfo touchinfo = null;
 			int i = 0;
 			
 			touchinfo = buttonTouch.Get_MultiTouch(i);
@@ -765,7 +765,7 @@ public class ManagerStage : MonoBehaviour {
 		
 		//Up
 			buttonTouch.MultiCheck();
-			MulitTouchInfo touchinfo = null;
+			MultiTouchInfo touchinfo = null;
 			int i = 0;
 			
 			touchinfo = buttonTouch.Get_MultiTouch(i);

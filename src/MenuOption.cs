@@ -29,10 +29,10 @@ public class MenuOption:BaseUIClass
 		Debug.Log("Option init !");
 		// Set before anything else so the UI Root message can reach this instance.
 		self = this;
-		GameObject Sample = GameObject.Find("UI Root");
+		GameObject root = GameObject.Find("UI Root");
 		// Sends the volumes as "sound|music". Set_SaveOption reads them back in the order
 		// "music|sound".
-		Sample.SendMessage("loadVolToGo",SoundManager.vol_sound+"|"+SoundManager.vol_music);
+		root.SendMessage("loadVolToGo",SoundManager.vol_sound+"|"+SoundManager.vol_music);
 		
 		buttonTouch.touchRect=touchRect;
 		

@@ -33,7 +33,7 @@ public class PanelActiveCode : MonoBehaviour
 		
 		before_rect=new Rect[2];
 		// Reads two button rects, close at 0 and confirm at 1, from the device's "gift" file.
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath+"TexFile/gift",before_rect);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath+"TexFile/gift",before_rect);
 		Rect[] use_rect = (Rect[])before_rect.Clone();
 		iPhoneConver.CGM2RectArray(use_rect);	
 		buttonTouch.touchRect=MyTouchRect.ConverRect(use_rect);

@@ -27,7 +27,7 @@ public class PanelGiftBeginner : MonoBehaviour
 		Debug.Log("init the Beginner");
 		
 		before_rect=new Rect[2];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath+"TexFile/gift",before_rect);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath+"TexFile/gift",before_rect);
 		Rect[] use_rect = (Rect[])before_rect.Clone();
 		iPhoneConver.CGM2RectArray(use_rect);	
 		buttonTouch.touchRect=MyTouchRect.ConverRect(use_rect);

@@ -52,7 +52,7 @@ public class PanelGiftPack : MonoBehaviour {
         listSprite = ret.list_sprite;
         
         before_rect = new Rect[5];
-        ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath+"TexFile/giftpack",before_rect);
+        ReadFile.ReadTouchInfoFile(MyDevice.DevicePath+"TexFile/giftpack",before_rect);
         
         Rect[] touch_rect = (Rect[])before_rect.Clone();
         iPhoneConver.CGM2RectArray(touch_rect);

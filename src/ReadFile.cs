@@ -21,7 +21,7 @@ public static class ReadFile
 			TEXFILESTRUCT t = new TEXFILESTRUCT();
 			t.x = Num(f[0]);
 			t.y = Num(f[1]);
-			t.bShowBegain = f.Length > 2 && f[2] == "1";
+			t.bShowBegin = f.Length > 2 && f[2] == "1";
 			t.parentIndex = f.Length > 3 ? (int)Num(f[3]) : -1;
 			t.index = index++;
 			outTex.Add(t);
@@ -29,7 +29,7 @@ public static class ReadFile
 	}
 
 	// Touch rects (GM2 px, x,y = top-left corner) into the preallocated array, in order.
-	public static void ReadtTouchInfoFile(string path, Rect[] rects)
+	public static void ReadTouchInfoFile(string path, Rect[] rects)
 	{
 		string[] lines = ReadLines(path);
 		if (lines == null)

@@ -6,7 +6,7 @@ public class TEXFILESTRUCT
 {
 	public float x;
 	public float y;
-	public bool bShowBegain;
+	public bool bShowBegin;
 	public int parentIndex = -1;
 	// Sprite index in its list (= atlas frame index), for CreateSpriteDynamic.
 	public int index;

@@ -10,13 +10,13 @@ public static class Utility
 	public static bool NewVisible;
 
 	// Atlas entry `index`: centre from tex, size from its frame in plist (k is unused).
-	public static GameObject CreateSrpite(GameObject parent, GameObject SpriteObj, UnityScript.Lang.Array plist, UnityScript.Lang.Array tex, int index, bool visible, int k)
+	public static GameObject CreateSprite(GameObject parent, GameObject SpriteObj, UnityScript.Lang.Array plist, UnityScript.Lang.Array tex, int index, bool visible, int k)
 	{
 		return AtlasQuad(parent, plist, tex[index] as TEXFILESTRUCT, visible);
 	}
 
 	// A whole texture: rect.x,y = centre, w,h = size.
-	public static GameObject CreateSrpite(GameObject parent, GameObject SpriteObj, Rect rect, bool visible, int k)
+	public static GameObject CreateSprite(GameObject parent, GameObject SpriteObj, Rect rect, bool visible, int k)
 	{
 		return NewQuad(parent, "0", rect, new Rect(0, 0, rect.width, rect.height), visible);
 	}
@@ -24,7 +24,7 @@ public static class Utility
 	// An extra copy of an atlas entry at runtime, shown as its line says.
 	public static GameObject CreateSpriteDynamic(GameObject parent, GameObject SpriteObj, UnityScript.Lang.Array plist, TEXFILESTRUCT tex, int k)
 	{
-		return AtlasQuad(parent, plist, tex, tex.bShowBegain);
+		return AtlasQuad(parent, plist, tex, tex.bShowBegin);
 	}
 
 	private static GameObject AtlasQuad(GameObject parent, UnityScript.Lang.Array plist, TEXFILESTRUCT tex, bool visible)

@@ -5,7 +5,7 @@ using System;
 /// on release; idx_down is the rect pressed, idx_up the rect released on (-1 none).
 /// </summary>
 [Serializable]
-public class MulitTouchInfo
+public class MultiTouchInfo
 {
 	public bool buse;
 	public TOUCHSTATE state = TOUCHSTATE.none;
