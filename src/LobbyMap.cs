@@ -140,8 +140,8 @@ public class LobbyMap:BaseUIClass{
 		ManagerText.self.SetText((int)EM_TEXT.kill,string.Empty + SAVEDATA.getKill());
 		ManagerText.self.SetText((int)EM_TEXT.gold,string.Empty + SAVEDATA.data.AllGold());
 		
-		mat[0].mainTexture = (Texture) ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/","role00");
-		mat[1].mainTexture = (Texture) ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/","iconmap00");
+		mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/","role00");
+		mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/","iconmap00");
 		
 		if(mgrinfo_ui == null){
 			mgrinfo_ui = ImageLoad.self.Create_SpriteList("ui_map",list_info_tex[0]
@@ -156,7 +156,7 @@ public class LobbyMap:BaseUIClass{
 			sprite_select.SetSize(1.6f,1.6f);
 			
 			for(int i = 0;i < RANKINFO.list.Length;i++){
-				RANKINFO data = (RANKINFO)RANKINFO.list[i];
+				RANKINFO data = RANKINFO.list[i];
 				list_sprite_icon.Add(mgrinfo_icon[data.mat].list_sprite[data.pic + 1]);
 			}
 			
@@ -347,7 +347,6 @@ public class LobbyMap:BaseUIClass{
 		}
 		
 		if(buttonTouch.Check_ButtonBack()== true){
-			next = (EM_LobbyState)keyState;
 			next = EM_LobbyState.role;
 		}
 		

@@ -123,7 +123,7 @@ public class LobbyRole : BaseUIClass {
 	
 	
 	
-	int realUnLockCount = - 1;
+	int realUnLockCount = -1;
 	
 	
 	
@@ -199,7 +199,7 @@ public class LobbyRole : BaseUIClass {
 
 	public virtual void SetFantasyCoins ()
 	{
-		((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("SetFantastCoins");
+		GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("SetFantastCoins");
 	}
 	
 	public override void CheckIn ()
@@ -292,7 +292,6 @@ public class LobbyRole : BaseUIClass {
 
 	public override int CheckButton ()
 	{
-		bool TrueBool = true;
 		EM_LobbyState result = (EM_LobbyState)keyState;
 		
         buttonTouch.Check();
@@ -362,7 +361,7 @@ public class LobbyRole : BaseUIClass {
 	        }
 		}else if(buttonTouch.touchState == TOUCHSTATE.sameup){
 			if(buttonTouch.touchIndex != -1)
-				((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("ShowAwakenButton", false);//awaken
+				GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("ShowAwakenButton", false);//awaken
 			int index = buttonTouch.touchIndex;
 			if (index == (int)LobbyRole.EM_UITouch.back){
 				list_sprite_ui[(int)LobbyRole.EM_Sprite.back].SetSize(1f,1f);
@@ -403,7 +402,7 @@ public class LobbyRole : BaseUIClass {
 				MyPopPanel.CreatePanel("", MyTips.GetTip(37), new string[]{MyTips.GetTip(33),MyTips.GetTip(19)},this.onGift);
 				
 			}else if (index == (int)LobbyRole.EM_UITouch.facebook){
-				object url = null;
+				string url = null;
 				if(Global.LocalPath=="zh_CN/"){
 					list_sprite_ui[(int)LobbyRole.EM_Sprite.weibo].SetSize(1f,1f);
 					url="http://e.weibo.com/examplestudio";
@@ -416,21 +415,21 @@ public class LobbyRole : BaseUIClass {
 					else if(Global.LocalPath=="Ja/")
 						url="https://www.facebook.com/examplestudioen";
 				}
-				Application.OpenURL(((string)(url)));
+				Application.OpenURL(url);
 				
 			}else if (index == (int)LobbyRole.EM_UITouch.twitter){
 				list_sprite_ui[(int)LobbyRole.EM_Sprite.twitter].SetSize(1f,1f);
-				object url = null;
+				string url = null;
 				if(Global.LocalPath=="Ja/")
 					url="https://twitter.com/ExampleStudiojp";
 				else
 					url="https://twitter.com/ExampleStudio";
-				Application.OpenURL(((string)(url)));
+				Application.OpenURL(url);
 				
 			}else if (index == (int)LobbyRole.EM_UITouch.mail){
 				list_sprite_ui[(int)LobbyRole.EM_Sprite.mail].SetSize(1f,1f);
-				object url="mailto:games@studio.example";
-				Application.OpenURL(((string)(url)));
+				string url="mailto:games@studio.example";
+				Application.OpenURL(url);
 				
 			}else if (index == (int)LobbyRole.EM_UITouch.select){
 				groupmove.DragUp(iPhoneConver.ScreenPosToGm2Pos(buttonTouch.GetMove()).x);
@@ -440,7 +439,7 @@ public class LobbyRole : BaseUIClass {
 				list_sprite_role[0].Set_MoveEndCall(this.onIconMoveEnd);
 				if(!groupmove.IsDifference()){
 					
-					if(	buttonTouch.GetSwitch((int)LobbyRole.EM_UITouch.unlock) == TrueBool)
+					if(	buttonTouch.GetSwitch((int)LobbyRole.EM_UITouch.unlock))
 						UnLock(false);
 					else if(	buttonTouch.GetSwitch((int)LobbyRole.EM_UITouch.roleHelp))
 						UnLock(false);
@@ -588,9 +587,9 @@ public class LobbyRole : BaseUIClass {
 	
 	public virtual void SelectRole (int idx){
 
-		if (idx != - 100)
+		if (idx != -100)
 			select_info = PLAYERROLEINFO.GetData_index(idx);
-		realUnLockCount = - 1;
+		realUnLockCount = -1;
 		if (select_info != null){
 			
 			int result = Check_UnLock(select_info);
@@ -601,7 +600,7 @@ public class LobbyRole : BaseUIClass {
 			
 			if (result < 0){
 				int count = PlayerPrefs.GetInt("HeroChip");
-				ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine(captionDetailInfo.loadown, new[]{""+("英雄碎片拥有数:")+(count)}));
+				ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine(captionDetailInfo.loadown, new[]{"英雄碎片拥有数:"+count}));
 				ManagerText.self.SetEnable((int)LobbyRole.EM_TEXT.price, false);
 			}else{
 				int count = PlayerPrefs.GetInt("HeroChip");
@@ -692,9 +691,9 @@ public class LobbyRole : BaseUIClass {
 				}
 			
 				if(idx<13)
-					ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine( captionDetailInfo.loadown, new string[]{ ""+("英雄碎片拥有数:")+(count)}));
+					ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine( captionDetailInfo.loadown, new string[]{ "英雄碎片拥有数:"+count}));
 				else
-					ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine( captionDetailInfo.loadown, new string[]{ ""+("新★英雄碎片拥有数:")+(count)}));
+					ManagerText.self.SetText((int)LobbyRole.EM_TEXT.type,ColdText.Combine( captionDetailInfo.loadown, new string[]{ "新★英雄碎片拥有数:"+count}));
 				
 				ManagerText.self.SetText((int)LobbyRole.EM_TEXT.price, typeText);
 			}
@@ -717,10 +716,10 @@ public class LobbyRole : BaseUIClass {
 			int awaken = PlayerPrefs.GetInt("awaken"+select_info.id);
 			PlayerPrefs.SetInt("SelectHeroID",select_info.id);
 			Debug.Log(select_info.id);
-			ManagerText.self.SetText((int)LobbyRole.EM_TEXT.point,""+(point)+" / "+(select_info.max_point+awaken));
-			((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("ShowAwakenButton", false);//awaken
-			if((!ReferenceEquals(data, null)) && select_info.max_point+awaken==data.point && idx != 0 && idx != 1){
-				((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("ShowAwakenButton", true);//awaken
+			ManagerText.self.SetText((int)LobbyRole.EM_TEXT.point,""+point+" / "+(select_info.max_point+awaken));
+			GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("ShowAwakenButton", false);//awaken
+			if(data != null && select_info.max_point+awaken==data.point && idx != 0 && idx != 1){
+				GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("ShowAwakenButton", true);//awaken
 			}
 		}
 	}
@@ -781,7 +780,7 @@ public class LobbyRole : BaseUIClass {
 	
 	
 	public virtual bool Check_UnLockButton (PLAYERROLEINFO check_info){
-		bool result = new bool();
+		bool result = false;
 		
 		switch (check_info.unlock_term){ 
 	
@@ -806,8 +805,8 @@ public class LobbyRole : BaseUIClass {
 	
 	public virtual void UnLock (bool canUseVM){
 		if(select_info.id != 6030008 && select_info.id != 6040009){
-		bool result = new bool();
-		bool isLock = new bool();
+		bool result = false;
+		bool isLock = false;
 		
 		UnityEngine.Debug.Log(select_info.unlock_term);
 		switch (select_info.unlock_term){
@@ -855,7 +854,7 @@ public class LobbyRole : BaseUIClass {
 					isLock = false;
 				}else{
 					ManagerLobby.self.isCanDo = false;
-					((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("OpenHeroChipPurchaseWindow");
+					GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("OpenHeroChipPurchaseWindow");
 					result = true;
 					isLock = true;
 				}
@@ -875,7 +874,7 @@ public class LobbyRole : BaseUIClass {
 					result = true;
 				}else{
 					ManagerLobby.self.isCanDo = false;
-					((GameObject)GameObject.Find("UI Root")).GetComponent("UIManager").SendMessage("OpenSuperHeroChipPurchaseWindow");
+					GameObject.Find("UI Root").GetComponent("UIManager").SendMessage("OpenSuperHeroChipPurchaseWindow");
 					result = true;
 					isLock = true;
 				}
@@ -972,8 +971,8 @@ public class LobbyRole : BaseUIClass {
 				break;
 		}
 		
-		realUnLockCount = - 1;
-		ChinaMobileTool.self.Show(((string)ChinaMobileTool.tableCommodity[itemName]),""+(select_info.id), this.OnCMBillingCharacter);
+		realUnLockCount = -1;
+		ChinaMobileTool.self.Show((string)ChinaMobileTool.tableCommodity[itemName],""+select_info.id, this.OnCMBillingCharacter);
 	}
 
 	
@@ -989,7 +988,7 @@ public class LobbyRole : BaseUIClass {
 			url="http://cn.blog.example/";
 		else if(Global.LocalPath=="Ja/")
 			url="http://en.blog.example/";
-		Application.OpenURL(((string)(url)));
+		Application.OpenURL(url);
 	}
 	
 	
@@ -1008,7 +1007,7 @@ public class LobbyRole : BaseUIClass {
 					url="https://buy.itunes.apple.com/WebObjects/MZFinance.woa/wa/giftSongsWizard?gift=1&salableAdamId=YOUR_IPHONE_APP_ID&productType=C&pricingParameter=STDQ";
 				
 				
-				Application.OpenURL(((string)(url)));
+				Application.OpenURL(url);
 				break;
 			case 1:
 				break;
@@ -1059,7 +1058,7 @@ public class LobbyRole : BaseUIClass {
 				}
 			}
 			else {
-				ChinaMobileTool.self.Show("BuyGold2000", ((string)ChinaMobileTool.tableCommodity["gold2000"]), "gold2000", this.OnCMBillingGold,null);
+				ChinaMobileTool.self.Show("BuyGold2000", (string)ChinaMobileTool.tableCommodity["gold2000"], "gold2000", this.OnCMBillingGold,null);
 			}
 		}
 	}
@@ -1067,7 +1066,7 @@ public class LobbyRole : BaseUIClass {
 	public virtual void OnBuyHero2 (string flag)
 	{
 		idForPurchaseHero = heroList[UnityEngine.Random.Range(0, heroList.Count)];
-		ChinaMobileTool.self.Show("hero"+(idForPurchaseHero), ((string)ChinaMobileTool.tableCommodity["hero02"]), ""+(idForPurchaseHero), this.OnCMBillingHero,null);
+		ChinaMobileTool.self.Show("hero"+idForPurchaseHero, (string)ChinaMobileTool.tableCommodity["hero02"], ""+idForPurchaseHero, this.OnCMBillingHero,null);
 	}
 
 	public virtual void OnCMBillingGold (string flag)
@@ -1083,7 +1082,7 @@ public class LobbyRole : BaseUIClass {
 	public virtual void OnCMBillingHero (string flag)
 	{
 		UnityEngine.Debug.Log("unlock Hero = "+flag);
-		SAVEDATA.data.UnLockRole(idForPurchaseHero,- 1);
+		SAVEDATA.data.UnLockRole(idForPurchaseHero, -1);
 		GameSaveLoad.SaveOwnRole();
 		GameSaveLoad.SaveUp();
 		int index = Mathf.Max(0, PLAYERROLEINFO.GetIdx(idForPurchaseHero));

@@ -76,7 +76,7 @@ public class ManagerLobby : MonoBehaviour
         material.mainTexture = ImageLoad.self.Get_Texture(string.Concat(MyDevice.DevicePath, "UITexture/common/"), "bg01");
         // Rect is centred on the texture: a 1024x768 texture gives a rect at (512, 384) sized 1024
         // by 768.
-        Rect rect = new Rect((float)(material.mainTexture.width / 2), (float)(material.mainTexture.height / 2), (float)material.mainTexture.width, (float)material.mainTexture.height);
+        Rect rect = new Rect(material.mainTexture.width / 2, material.mainTexture.height / 2, material.mainTexture.width, material.mainTexture.height);
         List<GM2GUITouchAI> list = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.UI_Center1, rect, true, material).list_sprite;
         // The background sprite is taken as the last entry of the list returned for "bg".
         this.bg_sprite = list[list.Count - 1];

@@ -113,8 +113,7 @@ public class ManagerStage : MonoBehaviour {
 		ImageLoad.self.Read_plist("iconreward"+"00",info_plist[3]);
 		ui_mat[3] = ImageLoad.self.Create_Material();
 		ui_mat[3].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath+"UITexture/common/","iconreward"+"00");
-		GUIMgrInfo temp = new GUIMgrInfo();
-		temp = ImageLoad.self.Create_SpriteList("ui_reward"+"00",info_tex[3],info_plist[3],GUIManager.Layers.help,ui_mat[3]);
+		GUIMgrInfo temp = ImageLoad.self.Create_SpriteList("ui_reward"+"00",info_tex[3],info_plist[3],GUIManager.Layers.help,ui_mat[3]);
 		mgrinfo_reward.Add(temp);		
 	}	
 
@@ -136,7 +135,7 @@ public class ManagerStage : MonoBehaviour {
 	public virtual void	Init_Text(){
 		DDiff.Init();
 		for(int i = 0; i < 30; i++){
-			GUITextObj text_obj = (GUITextObj)ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj,(int)GUIManager.Layers.text,i);
+			GUITextObj text_obj = ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj,(int)GUIManager.Layers.text,i);
 			DDiff.Set_TextInfo(i,text_obj);//Set Position
 
 			if(i == 0){
@@ -869,18 +868,15 @@ public class ManagerStage : MonoBehaviour {
 	/// timer fires or force is set, to limit how often it is resized.
 	/// </summary>
 	public		 virtual MyTimeState		CheckCD(GM2GUITouchAI gui,MYTIME mytime_cd,MYTIME mytime_check_delay,int type,bool force){
-		int mode = 2;
 		MyTimeState temp = mytime_cd.CheckEnd(false);
 		if(temp == MyTimeState.End) {
 			gui.SetVisible(false);
-			mode = 1;
 		}else if(temp == MyTimeState.Run) {
 			
 			if(mytime_check_delay.CheckEnd(true) == MyTimeState.End || force){
 				if (type ==  0)	Utility.ResetGM2SpriteWidth(gui,gui.GetOrgRect(),mytime_cd.Get_TimeScale(Time.time));
 				else			Utility.ResetGM2SpriteHeight(gui,gui.GetOrgRect(),mytime_cd.Get_TimeScale(Time.time));
 			}
-			mode = 0;
 		}
 		
 		
@@ -898,7 +894,7 @@ public class ManagerStage : MonoBehaviour {
 	}
 
 	public		 virtual bool		CheckItemCount(){
-		return tmpData.equip_item[2].count > 0 ? true : false;
+		return tmpData.equip_item[2].count > 0;
 	}
 
 	/// <summary>

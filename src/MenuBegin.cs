@@ -39,7 +39,7 @@ public class MenuBegin : BaseUIClass
         {
             this.mat[0] = ImageLoad.self.Create_Material();
             this.mat[0].mainTexture = ImageLoad.self.Get_Texture(string.Concat(MyDevice.DevicePath, "UITexture/common/"), "bg00");
-            Rect rect = new Rect((float)(this.mat[0].mainTexture.width / 2), (float)(this.mat[0].mainTexture.height / 2), (float)this.mat[0].mainTexture.width, (float)this.mat[0].mainTexture.height);
+            Rect rect = new Rect(this.mat[0].mainTexture.width / 2, this.mat[0].mainTexture.height / 2, this.mat[0].mainTexture.width, this.mat[0].mainTexture.height);
             mgrinfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.UI_Center1, rect, false, this.mat[0]);
             this.bg_sprite = mgrinfo.list_sprite[mgrinfo.list_sprite.Count - 1];
         }
@@ -53,7 +53,7 @@ public class MenuBegin : BaseUIClass
         if (mgrinfo == null)
         {
             this.mat[1] = ImageLoad.self.Create_Material();
-            this.mat[1].mainTexture = ImageLoad.self.Get_Texture(string.Concat(new object[] { MyDevice.DevicePath, "UITexture/", Global.LocalPath }), "menu00");
+            this.mat[1].mainTexture = ImageLoad.self.Get_Texture(string.Concat(MyDevice.DevicePath, "UITexture/", Global.LocalPath), "menu00");
             // Sprite indices used throughout this class follow the order of entries in the menu00
             // sprite list.
             mgrinfo = ImageLoad.self.Create_SpriteList("menu00", this.list_info_tex[0], this.list_info_plist[0], GUIManager.Layers.UI_Down_Left, this.mat[1]);
@@ -132,7 +132,7 @@ public class MenuBegin : BaseUIClass
     /// </summary>
     public override int CheckButton()
     {
-        this.tmpState = ((EM_MenuState)this.keyState);
+        this.tmpState = (EM_MenuState)this.keyState;
         this.buttonTouch.Check();
         if (this.buttonTouch.touchState == TOUCHSTATE.down)
         {

@@ -43,7 +43,6 @@ public class MenuOption:BaseUIClass
 	}
 	public override void CheckIn ()
 	{
-		MenuOption self = this;
 		GUIMgrInfo info = ImageLoad.self.Get_Mgrinfo("bg");
 		if (info == null){
 			mat[0] = ImageLoad.self.Create_Material();mat[0].mainTexture=ImageLoad.self.Get_Texture(MyDevice.DevicePath+"UITexture/common/","bg00");
@@ -72,15 +71,14 @@ public class MenuOption:BaseUIClass
 		Show(true);
 		if (bfirst) {
 			// Init_Range must run first, because the other two scale volumes by x_max - x_min.
-			self.Init_Range ();
-			self.Init_Sound ();
-			self.Init_Music ();
+			Init_Range ();
+			Init_Sound ();
+			Init_Music ();
 			bfirst = false;
 		}
 	}
 	public override void CheckOut ()
 	{
-		MenuOption self = this;
 		Show(false);
 		bg_sprite.SetVisible(false);
 		buttonTouch.Switch((int)EM_MenuOption.EM_BACK,false);
@@ -89,12 +87,11 @@ public class MenuOption:BaseUIClass
 		mat[0].mainTexture = null;
 		mat[1].mainTexture = null;
 		// Saves the volumes every time the screen closes.
-		self.SaveOption();
+		SaveOption();
 		ImageLoad.self.UnLoadRes();
 	}
 	public override int CheckButton ()
 	{
-		MenuOption self = this;
 		EM_MenuState state=(EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState==TOUCHSTATE.down)
@@ -139,17 +136,17 @@ public class MenuOption:BaseUIClass
 			if (button_id == (int)EM_MenuOption.EM_BAR01_CONTROL) {
 				// Check_Dis returns a zero step when the drag would take the knob outside [x_min,
 				// x_max]. The knob then stops instead of clamping to the edge.
-				xx = self.Check_Dis ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x, (int)buttonTouch.touchDis.x);
+				xx = Check_Dis ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x, (int)buttonTouch.touchDis.x);
 				buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x = buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x + xx;
 				// Moves the bar fill sprite by the same step as the touch rect, so the two stay in
 				// line.
-				self.Set_vol_pos ((int)EM_MenuOption.EM_BAR01_POS, xx);
-				self.Set_Music ();
+				Set_vol_pos ((int)EM_MenuOption.EM_BAR01_POS, xx);
+				Set_Music ();
 			} else if (button_id == (int)EM_MenuOption.EM_BAR02_CONTROL) {
-				xx = self.Check_Dis ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x, (int)buttonTouch.touchDis.x);
+				xx = Check_Dis ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x, (int)buttonTouch.touchDis.x);
 				buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x = buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x + xx;
-				self.Set_vol_pos ((int)EM_MenuOption.EM_BAR02_POS, xx);
-				self.Set_Sound ();
+				Set_vol_pos ((int)EM_MenuOption.EM_BAR02_POS, xx);
+				Set_Sound ();
 			}
 		}
 		if (buttonTouch.Check_ButtonBack()) state=EM_MenuState.begin;
@@ -183,22 +180,20 @@ public class MenuOption:BaseUIClass
 	}
 	private void Init_Sound()
 	{
-		MenuOption self = this;
 		int sound_x;
 		
 		// Example: volume 0.5 on iPhone4 with width 316 puts the knob at an offset of 158.
 		sound_x = (int)(SoundManager.vol_sound*(x_max-x_min));
 		buttonTouch.RectReset((int)EM_MenuOption.EM_BAR02_CONTROL,new Vector2(sound_x,0));
-		self.Set_vol_pos((int)EM_MenuOption.EM_BAR02_POS,sound_x);
+		Set_vol_pos((int)EM_MenuOption.EM_BAR02_POS,sound_x);
 	}
 	private void Init_Music()
 	{
-		MenuOption self = this;
 		int music_x;
 		
 		music_x = (int)(SoundManager.vol_music*(x_max-x_min));
 		buttonTouch.RectReset((int)EM_MenuOption.EM_BAR01_CONTROL,new Vector2(music_x,0));
-		self.Set_vol_pos((int)EM_MenuOption.EM_BAR01_POS,music_x);
+		Set_vol_pos((int)EM_MenuOption.EM_BAR01_POS,music_x);
 	}
 	private int Check_Dis(int rect_x, int dis)
 	{
@@ -215,18 +210,15 @@ public class MenuOption:BaseUIClass
 	}
 	private void Set_Music()
 	{
-		MenuOption self = this;
-		SoundManager.vol_music = self.GetVol ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x);
+		SoundManager.vol_music = GetVol ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR01_CONTROL].rect.x);
 		SoundPlay.Self.Set_MusicVol (SoundManager.vol_music);
 	}
 	private void Set_Sound()
 	{
-		MenuOption self = this;
-		SoundManager.vol_sound = self.GetVol ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x);
+		SoundManager.vol_sound = GetVol ((int)buttonTouch.touchRect [(int)EM_MenuOption.EM_BAR02_CONTROL].rect.x);
 		SoundPlay.Self.Set_SoundVol (SoundManager.vol_sound);
 	}
 	public virtual void Set_SaveOption(string vol){
-		MenuOption self = this;
 		string[] sound_info = vol.Split(new char[]{'|'});
 		// Expects "music|sound" with at least two parts. Missing or non-numeric parts throw.
 		float music = float.Parse(sound_info[0]);	float sound = float.Parse(sound_info[1]);
@@ -236,7 +228,7 @@ public class MenuOption:BaseUIClass
 		SoundPlay.Self.Set_MusicVol (SoundManager.vol_music);
 		SoundManager.vol_sound = sound;
 		SoundPlay.Self.Set_SoundVol (SoundManager.vol_sound);
-		self.SaveOption();
+		SaveOption();
 	}
 	private void Set_vol_pos(int option, int shift_x)
 	{

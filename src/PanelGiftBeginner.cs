@@ -124,7 +124,6 @@ public class PanelGiftBeginner : MonoBehaviour
 	public virtual void OnBillingSuccess(string flag)
 	{
 		Debug.Log ("BBBBBBBBBBBBBBB");
-		ActiveRewardInfo[] item = ConfigActiveCode.GetRewardInfo();
 		// Grants the gold and items, then saves items, gold and the gift flag before the lobby
 		// reload.
 		SAVEDATA.data.Show_me_gold(500);
