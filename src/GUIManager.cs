@@ -15,7 +15,6 @@ public class GUIManager
 		ui				= 9,
 		LAYER10			= 10,
 		LAYER11			= 11,
-		// Text layer: ManagerMenu/ManagerLobby pass the literal 12 where ManagerStage passes (int)text.
 		text			= 12,
 		help			= 13,
 		result			= 14,

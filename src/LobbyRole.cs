@@ -177,7 +177,7 @@ public class LobbyRole : BaseUIClass {
 		ImageLoad.self.Read_plist("iconrole00", this.list_info_plist[1]);
 		ImageLoad.self.Read_plist("iconrole01", this.list_info_plist[2]);
 		
-		keyState = 0;
+		keyState = (int)EM_LobbyState.role;
 		
 		
 		mat = new Material[3];
@@ -207,7 +207,7 @@ public class LobbyRole : BaseUIClass {
 		base.CheckIn ();
 		
 		
-		for(int i=0;i< 8;i++){
+		for(int i=0;i< (int)EM_TEXT.max;i++){
 			GUITextObj textObj = ManagerText.self.GetTextObj(i);
 			dd_role.Set_TextInfo(i, textObj);
 		}
@@ -282,7 +282,7 @@ public class LobbyRole : BaseUIClass {
 		mgrinfo_ui.Hide();
 		
 		buttonTouch.SwitchAll(false);
-		for(int i=0;i< 8;i++)
+		for(int i=0;i< (int)EM_TEXT.max;i++)
 			ManagerText.self.SetEnable(i, false);
 		
 		base.CheckOut ();
@@ -386,7 +386,7 @@ public class LobbyRole : BaseUIClass {
 			}else if (index == (int)LobbyRole.EM_UITouch.unlock){
 				list_sprite_ui[(int)LobbyRole.EM_Sprite.unlock].SetSize(1f,1f);
 				if(Global.bLite)
-					MyPopPanel.CreatePanel("", MyTips.GetTip(23), new string[]{MyTips.GetTip(17),MyTips.GetTip(19)},ManagerLobby.onLite);
+					MyPopPanel.CreatePanel("", MyTips.GetTip((int)TIPID.Tip_LITE), new string[]{MyTips.GetTip((int)TIPID.YES),MyTips.GetTip((int)TIPID.NO)},ManagerLobby.onLite);
 				else{
 					UnityEngine.Debug.Log("ZAKK");
 					UnLock(true);

@@ -82,23 +82,23 @@ public class ManagerLobby : MonoBehaviour
         this.bg_sprite = list[list.Count - 1];
         // Makes 50 text objects with indices 0 to 49 for the lobby screens to draw into.
         for (int i = 0; i < 50; i++)
-            ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, i);
+            ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, (int)GUIManager.Layers.text, i);
         // SelectUI slots match EM_LobbyState values, since State is cast straight to an index;
         // every slot must be filled before firstState is used below.
-        this.SelectUI[0] = new LobbyRole();
-        this.SelectUI[0].Init(null, null, null);
-        this.SelectUI[2] = new LobbyItem();
-        this.SelectUI[2].Init(null, null, null);
-        this.SelectUI[1] = new LobbyWeapon();
-        this.SelectUI[1].Init(null, null, null);
-        this.SelectUI[3] = new LobbyMap();
-        this.SelectUI[3].Init(null, null, null);
-        this.SelectUI[4] = new LobbyIap();
-        this.SelectUI[4].Init(null, null, null);
-        this.SelectUI[5] = new LobbyScore();
-        this.SelectUI[5].Init(null, null, null);
-        this.SelectUI[6] = new LobbyUp();
-        this.SelectUI[6].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.role] = new LobbyRole();
+        this.SelectUI[(int)EM_LobbyState.role].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.item] = new LobbyItem();
+        this.SelectUI[(int)EM_LobbyState.item].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.weapon] = new LobbyWeapon();
+        this.SelectUI[(int)EM_LobbyState.weapon].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.map] = new LobbyMap();
+        this.SelectUI[(int)EM_LobbyState.map].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.iap] = new LobbyIap();
+        this.SelectUI[(int)EM_LobbyState.iap].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.score] = new LobbyScore();
+        this.SelectUI[(int)EM_LobbyState.score].Init(null, null, null);
+        this.SelectUI[(int)EM_LobbyState.upgrade] = new LobbyUp();
+        this.SelectUI[(int)EM_LobbyState.upgrade].Init(null, null, null);
         // Only the starting screen gets CheckIn; the others stay initialised but inactive until a
         // state change.
         this.SelectUI[(int)ManagerLobby.firstState].CheckIn();
@@ -108,7 +108,7 @@ public class ManagerLobby : MonoBehaviour
 
     /// <summary>
     /// A pending store request from onGoToIap overrides the touch check for one frame and asks for
-    /// screen 4.
+    /// the store screen.
     /// </summary>
     public virtual void Update()
     {
@@ -119,7 +119,7 @@ public class ManagerLobby : MonoBehaviour
             if (ManagerLobby.bIap == true)
             {
                 ManagerLobby.bIap = false;
-                index = 4;
+                index = (int)EM_LobbyState.iap;
             }
             else
                 index = this.SelectUI[(int)this.State].CheckButton();

@@ -49,7 +49,7 @@ public class ManagerMenu : MonoBehaviour
 
         bool isMusicEnabled = true;
         Debug.Log("ManagerMenu Start");
-        ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, 0);
+        ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, (int)GUIManager.Layers.text, 0);
 
         info_tex = new UnityScript.Lang.Array[1];
         info_plist = new UnityScript.Lang.Array[1];

@@ -15,15 +15,15 @@ public class MenuBegin : BaseUIClass
     public EM_MenuState tmpState;
 
     /// <summary>
-    /// keyState 0 is the value CheckButton reports when nothing changes, keeping the menu on this
-    /// screen.
+    /// keyState (begin) is the value CheckButton reports when nothing changes, keeping the menu on
+    /// this screen.
     /// </summary>
     public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
     {
         this.buttonTouch.touchRect = touchRect;
         this.list_info_plist = list_info_plist;
         this.list_info_tex = list_info_tex;
-        this.keyState = 0;
+        this.keyState = (int)EM_MenuState.begin;
         this.mat = new Material[2];
         MenuBegin.self = this;
     }

@@ -43,7 +43,7 @@ public class MenuCredit:BaseUIClass
 		this.list_info_plist=list_info_plist;
 		this.list_info_tex=list_info_tex;
 		// This screen's own menu state. CheckButton returns it while the screen stays open.
-		keyState=2;
+		keyState=(int)EM_MenuState.credit;
 		// Slot 0 holds the background, slot 1 holds menu00 and slot 2 holds credits. CheckOut
 		// clears all three, so each slot must be filled in CheckIn before that.
 		mat=new Material[3];

@@ -20,8 +20,8 @@ public class MenuHelp:BaseUIClass
 		
 		this.list_info_plist=list_info_plist;
 		this.list_info_tex=list_info_tex;
-		// Menu state 3 is this screen's id. CheckButton returns it until the player leaves.
-		keyState=3;
+		// The help state is this screen's id. CheckButton returns it until the player leaves.
+		keyState=(int)EM_MenuState.help;
 		// Slot 0 holds the tutorial texture and slot 1 holds menu00. CheckOut clears both.
 		mat=new Material[2];
 	}

@@ -38,7 +38,7 @@ public class MenuOption:BaseUIClass
 		
 		this.list_info_plist=list_info_plist;
 		this.list_info_tex=list_info_tex;
-		keyState=1;
+		keyState=(int)EM_MenuState.option;
 		mat=new Material[2];
 	}
 	public override void CheckIn ()
