@@ -63,9 +63,7 @@ public class ImageLoad : MonoBehaviour
   //-- [讀取貼圖或atlas貼圖]
   public virtual Texture2D Get_Texture(string path, string name)
   {
-    Texture2D tex = null;
-    
-      tex = Resources.Load(path + name , typeof(Texture2D)) as Texture2D;
+    Texture2D tex = Resources.Load(path + name , typeof(Texture2D)) as Texture2D;
     
     if ( tex == null) Debug.Log("*Warning : texture is null - " + path + name);
     return tex;
@@ -157,11 +155,11 @@ public class ImageLoad : MonoBehaviour
     
   public virtual GM2GUITouchAI Create_SpriteDyn(GUIQuadMgr guimgr, TEXFILESTRUCT info_tex, UnityScript.Lang.Array list_info_plist)
   { 
-    GM2GUITouchAI list = Utility.CreateSpriteDynamic(guimgr.gameObject, SpriteObj, list_info_plist, info_tex, 2)
+    GM2GUITouchAI sprite = Utility.CreateSpriteDynamic(guimgr.gameObject, SpriteObj, list_info_plist, info_tex, 2)
              .AddComponent(typeof(GM2GUITouchAI)) as GM2GUITouchAI;
-	list.Init();
+	sprite.Init();
 
-    return list;
+    return sprite;
   }
 
   //------info

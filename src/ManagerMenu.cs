@@ -47,7 +47,6 @@ public class ManagerMenu : MonoBehaviour
     public virtual void Start()
     {
 
-        bool isMusicEnabled = true;
         Debug.Log("ManagerMenu Start");
         ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, (int)GUIManager.Layers.text, 0);
 
@@ -89,9 +88,9 @@ public class ManagerMenu : MonoBehaviour
         SoundPlay.Self.PlayMusic();
         // The plugin returns two flags; when the first is true and the second false, sound and
         // music are set to zero volume.
-        bool[] _isMusicEnabled = MMEgamePlugin.GetisMusicEnabled();
-        print("" + _isMusicEnabled + "--" + _isMusicEnabled[0] + "--" + _isMusicEnabled[1]);
-        if (_isMusicEnabled[0] == isMusicEnabled && _isMusicEnabled[1] == !isMusicEnabled)//静音
+        bool[] isMusicEnabled = MMEgamePlugin.GetisMusicEnabled();
+        print("" + isMusicEnabled + "--" + isMusicEnabled[0] + "--" + isMusicEnabled[1]);
+        if (isMusicEnabled[0] && !isMusicEnabled[1])//静音
         {
             print("Call_SetSDKSound");
             SoundPlay.Self.Set_SoundVol(0f);
