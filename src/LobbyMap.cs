@@ -124,7 +124,7 @@ public class LobbyMap:BaseUIClass{
 		
 		dd_role.Init();
 		
-		GUITextObj textObj = ManagerText.self.GetTextObj(5);
+		GUITextObj textObj = ManagerText.self.GetTextObj((int)EM_TEXT.caption);
 		text_wrap = (WrapFeedText)textObj.gameObject.GetComponent(typeof(WrapFeedText));
 		if(text_wrap == null)
 			text_wrap = (WrapFeedText)textObj.gameObject.AddComponent(typeof(WrapFeedText));

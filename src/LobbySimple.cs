@@ -29,8 +29,8 @@ public class LobbySimple : BaseUIClass
 	{
 		for (int i = 0; i < 2; i++)
 			dd.Set_TextInfo(i, ManagerText.self.GetTextObj(i));
-		ManagerText.self.SetText(0, string.Empty + SAVEDATA.getKill());
-		ManagerText.self.SetText(1, string.Empty + SAVEDATA.data.AllGold());
+		ManagerText.self.SetText((int)LobbyRole.EM_TEXT.kill, string.Empty + SAVEDATA.getKill());
+		ManagerText.self.SetText((int)LobbyRole.EM_TEXT.gold, string.Empty + SAVEDATA.data.AllGold());
 		Texture2D tex = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "role00");
 		GUIMgrInfo info = ImageLoad.self.Get_Mgrinfo("ui_lobby");
 		if (info == null)
@@ -56,8 +56,8 @@ public class LobbySimple : BaseUIClass
 	{
 		ImageLoad.self.Close_Mgrinfo("ui_lobby");
 		buttonTouch.SwitchAll(false);
-		ManagerText.self.SetEnable(0, false);
-		ManagerText.self.SetEnable(1, false);
+		ManagerText.self.SetEnable((int)LobbyRole.EM_TEXT.kill, false);
+		ManagerText.self.SetEnable((int)LobbyRole.EM_TEXT.gold, false);
 		base.CheckOut();
 	}
 
